@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class checkTrap : MonoBehaviour {
+	void OnTriggerEnter(Collider target){
+
+		if(target.gameObject.tag == "Operate" && target.gameObject.GetComponent<Operate>()){
+			Operate temp = target.gameObject.GetComponent<Operate>();
+			if(target.gameObject.GetComponent<Operate>().isActive() 
+			   && target.gameObject.GetComponent<Operate>().getOperateType() < 3){
+				Debug.Log(temp.isActive());
+				temp.Action(gameObject);
+			}
+		}
+
+	}
+	void OnTriggerStay(Collider target){
+
+		if(target.gameObject.tag == "Operate" && target.gameObject.GetComponent<Operate>()){
+
+		}
+
+
+		if(target.gameObject.GetComponent<Operate>()){
+			if(target.gameObject.GetComponent<Operate>().isActive() 
+			   && target.gameObject.GetComponent<Operate>().getOperateType() == 1){
+				Operate temp = target.gameObject.GetComponent<Operate>();
+				Debug.Log(temp.isActive());
+				temp.Action(gameObject);
+			}
+		}
+	}
+	void OnTriggerExit(){
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class RollingStoneTrap : Operate {
+	public int dir;
+	public int CID;
+	public float speed = 0.15f;
+
+	// Use this for initialization
+	void Start () {
+		type = 4;
+		findPointer();
+		setPointer();
+		if(m_active){
+			Action();
+		}
+	}
+
+	public override void setActive(){
+		m_active = !m_active;
+		if(m_active){
+			Action();	
+		}
+
+	}
+
+	public override void Action(){
+		Vector3 temp =transform.position;
+		temp.y = transform.position.y + 0.5f;
+		GameObject stone = Instantiate (Resources.Load ("Stone"),temp,Quaternion.identity)as GameObject;
+		stone.GetComponent<RollingStone>().setSpeed(speed, dir, CID);
+	}
+
+	void OnTriggerStay(Collider other){
+		if(other.gameObject.tag == "Cube"){
+			CID = other.GetComponent<Cube>().getID();			
+		}
+	}
+}
