@@ -68,7 +68,7 @@ public class OptionScreen : MonoBehaviour {
 		click = true;
 	}
 	void save(){
-		List<XmlElement> list = manager.GetNodeList("sery");
+		XmlNodeList list = manager.GetNodeList("sery");
 		foreach(XmlElement element in list){
 			if(element.GetAttribute("name")=="lang"){
 				element.InnerText = Camera.main.GetComponent<GameManager>().getLang().ToString();
