@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Xml;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,7 @@ static class Scene
 	// A fresh start at that level: an empty scene, a new save folder, and the game's statics as at launch.
 	public static void Fresh(int level)
 	{
+		if (Engine.errors.Count > 0) System.IO.File.AppendAllText("/tmp/errs.txt", string.Join("\n", Engine.errors) + "\n----\n");
 		Engine.Clear(level);
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("elremex").FullName;
 		GameManager.targetFail = false;
@@ -23,6 +26,26 @@ static class Scene
 		GameManager.isBgOn = GameManager.isEffectOn = true;
 		Main.startGame = true;
 		Cube.cubeID = 0;
+	}
+
+	static string SavePath { get { return Path.Combine(Application.persistentDataPath, "save.xml"); } }
+
+	// Writes the save of a player who has these stars in the first levels (Forest 0 to 35, Desert 36 to 71).
+	public static void Save(params int[] stars)
+	{
+		XmlDocument doc = new XmlDocument();
+		doc.Load(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "save.xml"));
+		for (int i = 0; i < stars.Length; i++)
+			doc.GetElementsByTagName("stars")[i].InnerText = stars[i].ToString();
+		doc.Save(SavePath);
+	}
+
+	// What the save on disk holds under that tag, by index in document order.
+	public static string Saved(string tag, int index)
+	{
+		XmlDocument doc = new XmlDocument();
+		doc.Load(SavePath);
+		return doc.GetElementsByTagName(tag)[index].InnerText;
 	}
 
 	public static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, string tag = "Untagged", GameObject parent = null)
