@@ -102,6 +102,64 @@ static class Scene
 		return game;
 	}
 
+	// A level's camera with the pause and result screens that GameManager drives, and the result spots.
+	public static GameManager Level(int gameType)
+	{
+		GameManager g = Camera(gameType);
+		g.ResultGroup = Obj("ResultGroup");
+		g.star1 = Gui("star1", 0.3f, 0.6f, g.ResultGroup);
+		g.star2 = Gui("star2", 0.5f, 0.6f, g.ResultGroup);
+		g.star3 = Gui("star3", 0.7f, 0.6f, g.ResultGroup);
+		g.Rmenu = Gui("Rmenu", 0.3f, 0.2f, g.ResultGroup);
+		g.Rretry = Gui("Rretry", 0.5f, 0.2f, g.ResultGroup);
+		g.Rnext = Gui("Rnext", 0.7f, 0.2f, g.ResultGroup);
+		g.starT = new Texture("starT");
+		g.starF = new Texture("starF");
+		g.GUIGroup = Obj("GUIGroup");
+		g.back = Gui("back", 0, 0, g.GUIGroup);
+		g.resume = Gui("resume", 0, 0, g.GUIGroup);
+		g.restart = Gui("restart", 0, 0, g.GUIGroup);
+		g.pause = Gui("pause", 0, 0);
+		g.clear = Obj("clear");
+		g.fail = Obj("fail");
+		g.secondCam = Obj("secondCam");
+		Obj("maleCube", -999, 0, -1000);
+		Obj("femaleCube", -1000, 0, -1000);
+		g.menuLevel = 1;
+		Resources.Register("PSHeart", new GameObject("PSHeart"));
+		return g;
+	}
+
+	// An Operate or Switch under a parent that holds its "PointMale" and "Point" pointers, as the game's prefabs are.
+	public static T Part<T>(string name, float x, float y, float z, float sx, float sy, float sz, string tag) where T : Component
+	{
+		GameObject group = Obj(name + " group", x, 0, z);
+		Obj("PointMale", x, 1, z, parent: group);
+		Obj("Point", x, 1, z, parent: group);
+		GameObject g = Box(name, x, y, z, sx, sy, sz, tag, group);
+		g.AddComponent<Renderer>();
+		return g.AddComponent<T>();
+	}
+
+	public static GameObject Ani(string name, GameObject parent, string playing = null)
+	{
+		GameObject a = Obj(name, parent: parent);
+		Animation animation = a.AddComponent<Animation>();
+		animation.clip = new AnimationClip(name, 1);
+		if (playing != null)
+			animation.Play(playing);
+		return a;
+	}
+
+	// A gate above the edge between two cubes.
+	public static Gate GateAt(float x, float z, bool active)
+	{
+		Gate gate = Part<Gate>("Gate", x, 1.5f, z, 0.2f, 1, 0.2f, "Operate");
+		gate.m_active = active;
+		gate.ani = Ani("gate", gate.transform.parent.gameObject);
+		return gate;
+	}
+
 	public static Cube CubeAt(float x, float z)
 	{
 		GameObject g = Box("Cube", x, 0, z, 1, 1, 1, "Cube");
