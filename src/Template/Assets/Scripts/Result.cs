@@ -33,6 +33,21 @@ public class Result : MonoBehaviour {
 		if(Camera.main.GetComponent<GameManager>().getFail()){
 			Rnext.enabled = false;	
 		}
+		stars = rate(time, A, B, C);
+		if(stars >= 1){
+			star1.texture = starT;
+		}
+		if(stars >= 2){
+			star2.texture = starT;
+		}
+		if(stars == 3){
+			star3.texture = starT;
+		}
+	}
+
+	//one star under each of the thresholds C, B, A
+	public static int rate(float time, float A, float B, float C){
+		int stars = 0;
 		if(time > C){
 			stars = 0;	
 		}
@@ -45,15 +60,7 @@ public class Result : MonoBehaviour {
 		if(time < A){
 			stars ++;	
 		}
-		if(stars >= 1){
-			star1.texture = starT;
-		}
-		if(stars >= 2){
-			star2.texture = starT;
-		}
-		if(stars == 3){
-			star3.texture = starT;
-		}
+		return stars;
 	}
 	
 	// Update is called once per frame

@@ -17,6 +17,7 @@ public class GameManager : MonoBehaviour {
     public static bool isEffectOn = true;
     
     public int stars;
+    public float A, B, C;
     public GUITexture star1, star2, star3;
     public GUITexture Rnext,Rmenu,Rretry;
     public Texture starT, starF;
@@ -505,6 +506,7 @@ public class GameManager : MonoBehaviour {
                     soundManager.PlaySoundEffect(soundManager.win, 1.0f);
                 }
             }
+            stars = Result.rate(lastTime, A, B, C);
             if (manager != null && manager.available)
             {
                 XmlNode stars = manager.GetNodeByIndex("stars", nextLevel);
@@ -514,7 +516,7 @@ public class GameManager : MonoBehaviour {
                     manager.Save();
                 }
                 stars = manager.GetNodeByIndex("stars", nextLevel + 1);
-                if (stars.InnerText == "-1")
+                if (stars != null && stars.InnerText == "-1")
                 {
                     stars.InnerText = "" + 0;
                     manager.Save();
