@@ -17,7 +17,6 @@ static class Scene
 	// A fresh start at that level: an empty scene, a new save folder, and the game's statics as at launch.
 	public static void Fresh(int level)
 	{
-		if (Engine.errors.Count > 0) System.IO.File.AppendAllText("/tmp/errs.txt", string.Join("\n", Engine.errors) + "\n----\n");
 		Engine.Clear(level);
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("elremex").FullName;
 		GameManager.targetFail = false;
