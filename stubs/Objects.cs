@@ -42,7 +42,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal Object Clone() { Object o = (Object)MemberwiseClone(); return o; }
+		internal Object Clone() { return (Object)MemberwiseClone(); }
 	}
 
 	public sealed class GameObject : Object

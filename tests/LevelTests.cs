@@ -261,7 +261,8 @@ public class LevelTests
 	{
 		Scene.Fresh(2);
 		Scene.Camera();
-		Cube a = Scene.CubeAt(0, 0), b = Scene.CubeAt(1, 0), target = Scene.CubeAt(3, 0);
+		Scene.CubeAt(0, 0);
+		Cube b = Scene.CubeAt(1, 0), target = Scene.CubeAt(3, 0);
 		Scene.CubeAt(0, 2);
 		Teleport teleport = Pad(b, target);
 		Character male = Scene.Player("male 1", 0, 0);
