@@ -124,7 +124,7 @@ public class ClearTests
 	{
 		Scene.Fresh(5);
 		GameManager.targetFail = failed;
-		Scene.Camera();
+		Scene.Camera().menuLevel = 1;
 		Result result = Scene.Obj("Result").AddComponent<Result>();
 		result.star1 = Scene.Gui("star1", 0.3f, 0.6f);
 		result.star2 = Scene.Gui("star2", 0.5f, 0.6f);
@@ -143,18 +143,23 @@ public class ClearTests
 	}
 
 	[Fact]
-	public void TheTemplateResultScreenRatesTheTimeAndItsButtonsLoadAsWritten()
+	public void TheTemplateResultScreenRatesTheTimeAndItsButtonsLoadTheNextLevelTheSameLevelOrTheMenu()
 	{
 		Result result = ResultScreen(false);
 		Assert.Equal(new[] { result.starT, result.starT, result.starF }, new[] { result.star1.texture, result.star2.texture, result.star3.texture });
 		Assert.True(result.Rnext.enabled);
 		Scene.Tap(result.Rnext, TouchPhase.Stationary);
-		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(6, Application.loadedLevel);
 
 		result = ResultScreen(true);
 		Assert.False(result.Rnext.enabled);
-		Scene.Tap(result.Rmenu, TouchPhase.Stationary);
-		Assert.Equal(2, Application.loadedLevel);
+		Scene.Tap(result.Rretry, TouchPhase.Stationary);
+		Assert.Equal(5, Application.loadedLevel);
+		Assert.Null(GameObject.Find("Result"));
 		Assert.False(GameManager.targetFail);
+
+		result = ResultScreen(true);
+		Scene.Tap(result.Rmenu, TouchPhase.Stationary);
+		Assert.Equal(1, Application.loadedLevel);
 	}
 }

@@ -71,18 +71,18 @@ public class Result : MonoBehaviour {
 					if(Rnext.HitTest(touch.position) == true){
 						Camera.main.GetComponent<GameManager>().levelChange();
 						Camera.main.GetComponent<GameManager>().resetFail();
-						Application.LoadLevel(Camera.main.GetComponent<GameManager>().nowLevel());
+						Application.LoadLevel(Camera.main.GetComponent<GameManager>().nowLevel() + 2);
 					}	
 				}
 				if(Rretry.enabled){
 					if(Rretry.HitTest(touch.position) == true){
 						Camera.main.GetComponent<GameManager>().resetFail();
-						Application.LoadLevel(Camera.main.GetComponent<GameManager>().nowLevel());
+						Application.LoadLevel(Camera.main.GetComponent<GameManager>().nowLevel() + 2);
 					}	
 				}
 				if(Rmenu.HitTest(touch.position) == true){
 					Camera.main.GetComponent<GameManager>().resetFail();
-					Application.LoadLevel(2);
+					Application.LoadLevel(Camera.main.GetComponent<GameManager>().menuLevel);
 				}
 			}
 		}
