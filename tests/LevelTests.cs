@@ -376,4 +376,24 @@ public class LevelTests
 		Scene.Press("left");
 		Assert.False(lights.points[1].activeSelf);
 	}
+
+	[Fact]
+	public void TheCameraHidesWhatStandsBeforeACharacterAndShowsItOnceTheCharacterWalksOn()
+	{
+		Scene.Fresh(2);
+		Scene.Camera().gameObject.AddComponent<PreventObjectBlockingCamera>();
+		Scene.CubeAt(0, 0);
+		Scene.CubeAt(1, 0);
+		Scene.CubeAt(2, 0);
+		Scene.Player("male 1", 0, 0);
+		Scene.Player("female 1", 2, 0);
+		Renderer before = Scene.Box("block", 0, 3.25f, -2, 0.5f, 0.5f, 0.5f).AddComponent<Renderer>();
+		Renderer beside = Scene.Box("block", -1, 3.25f, -2, 0.5f, 0.5f, 0.5f).AddComponent<Renderer>();
+		Scene.Run(2);
+		Assert.False(before.enabled);
+		Assert.True(beside.enabled);
+		Scene.Press("right");
+		Assert.True(before.enabled);
+		Assert.Empty(Engine.errors);
+	}
 }
