@@ -21,7 +21,8 @@ public class PreventObjectBlockingCamera : MonoBehaviour
 	void LateUpdate()
 	{
 		List<Renderer> blocking = new List<Renderer>();
-		foreach(Transform character in new Transform[]{male, female}){
+		foreach(Transform character in new Transform[]{male, female})
+		{
 			RaycastHit hit;
 			Renderer r = Physics.Raycast(transform.position, character.position - transform.position, out hit, Vector3.Distance(transform.position, character.position)) && hit.collider.transform != character ? hit.collider.renderer : null;
 			if(r != null && (r.enabled || hidden.Contains(r)))
