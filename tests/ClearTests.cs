@@ -148,18 +148,18 @@ public class ClearTests
 		Result result = ResultScreen(false);
 		Assert.Equal(new[] { result.starT, result.starT, result.starF }, new[] { result.star1.texture, result.star2.texture, result.star3.texture });
 		Assert.True(result.Rnext.enabled);
-		Scene.Tap(result.Rnext, TouchPhase.Stationary);
+		Scene.Tap(result.Rnext);
 		Assert.Equal(6, Application.loadedLevel);
 
 		result = ResultScreen(true);
 		Assert.False(result.Rnext.enabled);
-		Scene.Tap(result.Rretry, TouchPhase.Stationary);
+		Scene.Tap(result.Rretry);
 		Assert.Equal(5, Application.loadedLevel);
 		Assert.Null(GameObject.Find("Result"));
 		Assert.False(GameManager.targetFail);
 
 		result = ResultScreen(true);
-		Scene.Tap(result.Rmenu, TouchPhase.Stationary);
+		Scene.Tap(result.Rmenu);
 		Assert.Equal(1, Application.loadedLevel);
 	}
 }

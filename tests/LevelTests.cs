@@ -111,6 +111,9 @@ public class LevelTests
 		Scene.Press("z", 2);
 		Assert.False(gate2.m_active);
 		Assert.False(torch.ani.activeSelf);
+		torch.targetsOn();
+		torch.targetsOff();
+		Assert.False(gate2.m_active);
 	}
 
 	[Fact]
@@ -132,10 +135,10 @@ public class LevelTests
 		Assert.False(gate.m_active);
 	}
 
-	// A pressure plate on its cube: narrower than the cube across x, as long as it along z.
+	// A pressure plate over the top of its cube.
 	static pBoard Plate(float x, float z, params GameObject[] targets)
 	{
-		pBoard plate = Scene.Part<pBoard>("plate", x, 0.5f, z, 0.4f, 0.1f, 1, "Switch");
+		pBoard plate = Scene.Part<pBoard>("plate", x, 0.5f, z, 1, 0.1f, 1, "Switch");
 		Scene.Obj("PressurePlate", x, 0.5f, z, parent: plate.transform.parent.gameObject).AddComponent<Renderer>();
 		plate.targets = targets;
 		return plate;
@@ -167,6 +170,22 @@ public class LevelTests
 		Assert.True(gate.m_active);
 		Scene.Press("left");
 		Assert.True(gate.m_active);
+	}
+
+	[Fact]
+	public void ACharacterKeepsToItsCubeWhenTheSceneListsTheCubesInAnotherOrderThanTheyWoke()
+	{
+		Scene.Fresh(2);
+		Scene.Camera();
+		Cube late = Scene.CubeAt(1, 0);
+		late.gameObject.SetActive(false);
+		Cube a = Scene.CubeAt(0, 0);
+		Scene.Run(1);
+		late.gameObject.SetActive(true);
+		Character male = Scene.Player("male 1", 0, 0);
+		Scene.Run(20);
+		Assert.Equal(a.id, male.currentCube);
+		Assert.Equal(0f, male.transform.position.x, 1);
 	}
 
 	// The "Stone" prefab: a deadly rolling body with its "Stone" model, and the "PSStone" placeholder it breaks into.

@@ -141,9 +141,9 @@ public class ScreenAndSoundTests
 		menu old = Scene.Obj("menu").AddComponent<menu>();
 		old.start = Scene.Gui("start", 0.5f, 0.5f);
 		old.quit = Scene.Gui("quit", 0.5f, 0.2f);
-		Scene.Tap(old.quit, TouchPhase.Stationary);
+		Scene.Tap(old.quit);
 		Assert.True(Application.hasQuit);
-		Scene.Tap(old.start, TouchPhase.Stationary);
+		Scene.Tap(old.start);
 		Assert.Equal(1, Application.loadedLevel);
 
 		Scene.Fresh(40);
@@ -165,7 +165,7 @@ public class ScreenAndSoundTests
 		levels.one = buttons[0]; levels.two = buttons[1]; levels.three = buttons[2]; levels.four = buttons[3]; levels.five = buttons[4];
 		levels.six = buttons[5]; levels.seven = buttons[6]; levels.eight = buttons[7]; levels.nine = buttons[8]; levels.ten = buttons[9];
 		Scene.Run(1);
-		Scene.Tap(buttons[6], TouchPhase.Stationary);
+		Scene.Tap(buttons[6]);
 		Assert.Equal(8, game.nowLevel());
 		Assert.Equal(8, Application.loadedLevel);
 	}

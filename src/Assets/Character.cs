@@ -47,6 +47,9 @@ public class Character : MonoBehaviour {
 
 		nextCube = currentCube;
 
+		//============Order the cubes by their ID, which indexes them=========
+		System.Array.Sort(arr, (a, b) => a.GetComponent<Cube>().id.CompareTo(b.GetComponent<Cube>().id));
+
 		if (arr [0] != null)
 			arr [0].GetComponent<Cube> ().resetCubeID ();
 	}
@@ -54,15 +57,15 @@ public class Character : MonoBehaviour {
 	void getDir(){
 
 		//============move from north to south================
-		if (gameObject.transform.localRotation.y == 0)
+		if (gameObject.transform.localEulerAngles.y == 0)
 			dir = 3;
 
 		//============move from south to north================
-		else if(gameObject.transform.localRotation.y == 270)
+		else if(gameObject.transform.localEulerAngles.y == 270)
 			dir = 2;
 
 		//============move from west to east================
-		else if(gameObject.transform.localRotation.y == 180)
+		else if(gameObject.transform.localEulerAngles.y == 180)
 			dir = 1;
 
 		//==========move from east to west===============
@@ -77,7 +80,8 @@ public class Character : MonoBehaviour {
 	void LateUpdate() {
 		if (!Cube.isAllCubeIdentityAssigned)
 			return;
-		journeyLength = Vector3.Distance(transform.position, arr[nextCube].transform.position);
+		if (nextCube != -1)
+			journeyLength = Vector3.Distance(transform.position, arr[nextCube].transform.position);
 
 		if(needReset){
 			for(int i = 0; i < arr.Length; i++){

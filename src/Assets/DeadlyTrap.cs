@@ -69,7 +69,7 @@ public class DeadlyTrap : Operate {
 	}
 
 	IEnumerator aniSound(){
-		if(Camera.main.GetComponent<GameManager>().getEffectOn()){
+		if(ani != null && Camera.main.GetComponent<GameManager>().getEffectOn()){
 			if(m_active && ani.name == "SpikeTrap" && !isSpikePlayingSound){	
 				isSpikePlayingSound = true;
 				Camera.main.GetComponent<GameManager>().soundManager.PlaySoundEffect(Camera.main.GetComponent<GameManager>().soundManager.spike,1.0f);

@@ -74,7 +74,7 @@ public class Switch : MonoBehaviour {
 	public void targetsOff(){
 		for(int i = 0; i < targets.Length; i++){
 			if (targets[i].GetComponent<Operate>() != null){
-				if (!targets[i].GetComponent<Operate>().m_active){
+				if (targets[i].GetComponent<Operate>().m_active){
 					targets[i].GetComponent<Operate>().turnOff();
 				}
 			}

@@ -30,7 +30,7 @@ public class Transition_old : MonoBehaviour {
 	void Update () {
 	
 		foreach (Touch t in Input.touches){
-			if (t.phase == TouchPhase.Stationary){
+			if (t.phase == TouchPhase.Ended){
 				if(one.HitTest(t.position)){
 					Camera.main.GetComponent<GameManager>().setLevel(2);
 					Application.LoadLevel(2);

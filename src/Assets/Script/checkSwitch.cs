@@ -3,13 +3,18 @@ using UnityEngine;
 public class checkSwitch : MonoBehaviour {
 
 	public Switch pb;
+	Switch lever;
+
+	void Update() {
+		if(lever != null && Input.GetKeyUp("space")){
+			Debug.Log("Detected");
+			lever.Action();
+		}
+	}
 
 	void OnTriggerStay(Collider target) {
 		if(target.gameObject.tag == "Switch" && target.gameObject.GetComponent<Switch>().getSType() == (int)Switch.TYPE.LEVEL){
-			if(Input.GetKeyUp("space")){
-				Debug.Log("Detected");
-				target.gameObject.GetComponent<Switch>().Action();
-			}
+			lever = target.gameObject.GetComponent<Switch>();
 		}
 	}
 	
@@ -23,9 +28,12 @@ public class checkSwitch : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider target){
-		if (pb != null){
-			pb.Action();
+		if (lever != null && target.gameObject == lever.gameObject){
+			lever = null;
 		}
-		pb = null;
+		if (pb != null && target.gameObject == pb.gameObject){
+			pb.Action();
+			pb = null;
+		}
 	}
 }

@@ -13,7 +13,7 @@ public class menu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		foreach (Touch t in Input.touches){
-			if (t.phase == TouchPhase.Stationary){
+			if (t.phase == TouchPhase.Ended){
 				if(start.HitTest(t.position)){
 					Application.LoadLevel(1);
 				}

@@ -66,7 +66,7 @@ public class Result : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		foreach (Touch touch in Input.touches) {
-			if(touch.phase == TouchPhase.Stationary){
+			if(touch.phase == TouchPhase.Ended){
 				if(Rnext.enabled){
 					if(Rnext.HitTest(touch.position) == true){
 						Camera.main.GetComponent<GameManager>().levelChange();

@@ -36,6 +36,7 @@ public class RollingStone : MonoBehaviour {
 	}
 	void FixedUpdate(){
 		arr = GameObject.FindGameObjectsWithTag("Cube");
+		System.Array.Sort(arr, (a, b) => a.GetComponent<Cube>().id.CompareTo(b.GetComponent<Cube>().id));
 		journeyLength = Vector3.Distance(transform.position, arr[nextCube].transform.position);
 	}
 	void Update () {

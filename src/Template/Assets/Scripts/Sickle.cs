@@ -52,7 +52,7 @@ public class Sickle : Operate {
 	}
 
 	IEnumerator sound(){
-			if(Camera.main.GetComponent<GameManager>().getEffectOn() && !isSicklePlayingSound){	
+			if(ani != null && Camera.main.GetComponent<GameManager>().getEffectOn() && !isSicklePlayingSound){	
 			    isSicklePlayingSound = true;
 		Camera.main.GetComponent<GameManager>().soundManager.PlaySoundEffect(Camera.main.GetComponent<GameManager>().soundManager.sickle, 1f);		
 				yield return new WaitForSeconds(ani.animation.clip.length/2.05f);
