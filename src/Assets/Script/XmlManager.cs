@@ -36,7 +36,7 @@ public class XmlManager : MonoBehaviour {
 			
 			System.IO.File.WriteAllBytes(filePath, www.bytes);
 
-			WWWavailable = www.bytes.ToString();
+			WWWavailable = System.Text.Encoding.UTF8.GetString(www.bytes);
 			xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 			xmlDoc.Load(filePath);
