@@ -13,7 +13,7 @@ public class Teleport : Operate {
 	void Start () {
 		findPointer();
 		setPointer();
-		type = 1;
+		type = (int)TYPE.TELEPORT;
 		OnUpdateCubeColor();
 	}
 	

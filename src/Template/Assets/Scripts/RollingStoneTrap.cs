@@ -7,7 +7,7 @@ public class RollingStoneTrap : Operate {
 
 	// Use this for initialization
 	void Start () {
-		type = 4;
+		type = (int)TYPE.ROLLINGSTONETRAP;
 		findPointer();
 		setPointer();
 		if(m_active){

@@ -8,7 +8,7 @@ public class Sickle : Operate {
 	// Use this for initialization
 	void Start () {
 		isSicklePlayingSound = false;
-		type = 5;
+		type = (int)TYPE.SICKLE;
 		m_active = true;
 		if(ani != null){
 			if(m_active){

@@ -5,7 +5,7 @@ public class Gate : Operate {
     private bool oneShot;
     public GameObject player1;
 	void Start () {
-        type = 3;
+        type = (int)TYPE.GATE;
         this.renderer.material.color = new Color(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, 0.2f);
 		findPointer();
 		setPointer();

@@ -21,12 +21,12 @@ public class LevelSwitch : Switch {
 			
 			if(ani.name == "switch")
             {
-				type = 0;
+				type = (int)TYPE.LEVEL;
                 UpdateMaterial();
 			}
             if (ani.name == "TorchEffect")
             {
-                type = 2;
+                type = (int)TYPE.TORCH;
                 if(m_active)
                 {
                     ani.SetActive(false);
@@ -51,7 +51,7 @@ public class LevelSwitch : Switch {
             if (ani != null)
             {
                 if (Camera.main.GetComponent<GameManager>().getEffectOn()) Camera.main.GetComponent<GameManager>().soundManager.PlaySoundEffect(Camera.main.GetComponent<GameManager>().soundManager.selecting, 1.0f);
-                if (type == 0)
+                if (type == (int)TYPE.LEVEL)
                 {
                     if (ani.animation.IsPlaying("up"))
                     {
@@ -62,7 +62,7 @@ public class LevelSwitch : Switch {
                         ani.animation.CrossFade("up");
                     }
                 }
-                else if (type == 2)
+                else if (type == (int)TYPE.TORCH)
                 {
                     
                     if (m_active)
