@@ -58,19 +58,19 @@ public class Character : MonoBehaviour {
 
 		//============move from north to south================
 		if (gameObject.transform.localEulerAngles.y == 0)
-			dir = 3;
+			dir = (int)face.NORTH;
 
 		//============move from south to north================
 		else if(gameObject.transform.localEulerAngles.y == 270)
-			dir = 2;
+			dir = (int)face.WEST;
 
 		//============move from west to east================
 		else if(gameObject.transform.localEulerAngles.y == 180)
-			dir = 1;
+			dir = (int)face.SOUTH;
 
 		//==========move from east to west===============
 		else
-			dir = 0;
+			dir = (int)face.EAST;
 	}
 
 	void Awake(){
@@ -200,7 +200,7 @@ public class Character : MonoBehaviour {
 				if (!Camera.main.GetComponent<GameManager>().returnPause() && upBtn.enabled && upBtn.HitTest(touch.position) && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 
 					transform.rotation = Quaternion.Euler (0, 0, 0);
-					dir = 3;
+					dir = (int)face.NORTH;
 					checkGate ();
 
 					if (!hitGate && arr[currentCube].GetComponent<Cube> ().getNorth () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getNorth ()].renderer.enabled) {
@@ -217,7 +217,7 @@ public class Character : MonoBehaviour {
 				if (!Camera.main.GetComponent<GameManager>().returnPause() && rightBtn.enabled && rightBtn.HitTest(touch.position) && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 
 					transform.rotation = Quaternion.Euler (0, 90, 0);
-					dir = 0;
+					dir = (int)face.EAST;
 					checkGate ();
 
 					if (!hitGate && arr[currentCube].GetComponent<Cube> ().getEast () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getEast ()].renderer.enabled) {
@@ -234,7 +234,7 @@ public class Character : MonoBehaviour {
 				if (!Camera.main.GetComponent<GameManager>().returnPause() && downBtn.enabled && downBtn.HitTest(touch.position) && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 
 					transform.rotation = Quaternion.Euler (0, 180, 0);
-					dir = 1;
+					dir = (int)face.SOUTH;
 					checkGate ();
 
 					if (!hitGate && arr[currentCube].GetComponent<Cube> ().getSouth () != -1 && arr [arr [currentCube].GetComponent<Cube> ().getSouth ()].renderer.enabled) {
@@ -251,7 +251,7 @@ public class Character : MonoBehaviour {
 				if (!Camera.main.GetComponent<GameManager>().returnPause() && leftBtn.enabled && leftBtn.HitTest(touch.position) && currentCube == nextCube  && !Camera.main.GetComponent<GameManager>().meet) {
 
 					transform.rotation = Quaternion.Euler (0, 270, 0);
-					dir = 2;
+					dir = (int)face.WEST;
 					checkGate ();
 
 					if (!hitGate && arr[currentCube].GetComponent<Cube> ().getWest () != -1 && arr [arr [currentCube].GetComponent<Cube> ().getWest ()].renderer.enabled) {
@@ -273,7 +273,7 @@ public class Character : MonoBehaviour {
 		if (Input.GetKey ("up") && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 			
 			transform.rotation = Quaternion.Euler (0, 0, 0);
-			dir = 3;
+			dir = (int)face.NORTH;
 			checkGate ();
 
 			if (!hitGate && arr[currentCube].GetComponent<Cube> ().getNorth () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getNorth ()].renderer.enabled) {
@@ -290,7 +290,7 @@ public class Character : MonoBehaviour {
 		if (Input.GetKey ("right") && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 			
 			transform.rotation = Quaternion.Euler (0, 90, 0);
-			dir = 0;
+			dir = (int)face.EAST;
 			checkGate ();
 
 			if (!hitGate && arr[currentCube].GetComponent<Cube> ().getEast () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getEast ()].renderer.enabled) {
@@ -306,7 +306,7 @@ public class Character : MonoBehaviour {
 		if (Input.GetKey ("down") && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 
 			transform.rotation = Quaternion.Euler (0, 180, 0);
-			dir = 1;
+			dir = (int)face.SOUTH;
 			checkGate ();
 
 			if (!hitGate && arr[currentCube].GetComponent<Cube> ().getSouth () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getSouth ()].renderer.enabled) {
@@ -322,7 +322,7 @@ public class Character : MonoBehaviour {
 		if (Input.GetKey ("left") && currentCube == nextCube && !Camera.main.GetComponent<GameManager>().meet) {
 
 			transform.rotation = Quaternion.Euler (0, 270, 0);
-			dir = 2;
+			dir = (int)face.WEST;
 			checkGate ();
 
 			if (!hitGate && arr[currentCube].GetComponent<Cube> ().getWest () != -1 && arr[arr [currentCube].GetComponent<Cube> ().getWest ()].renderer.enabled) {
