@@ -183,7 +183,7 @@ public class Character : MonoBehaviour {
 			}
 		}
 
-		float distCovered = (1)*speed;
+		float distCovered = speed;
 		float fracJourney = distCovered / journeyLength;
 
 		transform.position = Vector3.Lerp(transform.position, new Vector3(arr[nextCube].transform.position.x, transform.position.y, arr[nextCube].transform.position.z), fracJourney);

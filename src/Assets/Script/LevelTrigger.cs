@@ -83,7 +83,7 @@ public class LevelTrigger : MonoBehaviour {
 	}//End OntriggerStay
 
 	void UpdateIcon(){
-		if(((GUITexture)actSwi)!=null)
+		if(actSwi!=null)
 		{
 		if(Lev.controlable)//if there is power
 		{

@@ -29,7 +29,7 @@ public class Main : MonoBehaviour {
 	void Start () {
 		phase = 0;
 		screenSet();
-		leaf.pixelInset = new Rect ((float)(-Screen.height/16),(float)(-Screen.height/16),(float)(Screen.height/8),(float)(Screen.height/8));
+		leaf.pixelInset = new Rect (-Screen.height/16,-Screen.height/16,Screen.height/8,Screen.height/8);
 		if(startGame)
 		{
 			phase = 0;

@@ -491,7 +491,7 @@ public class GameManager : MonoBehaviour {
         if (female != null && !getFail())
         {
             Vector3 spawnPos = new Vector3((male.transform.position.x + female.transform.position.x) / 2, 1, (male.transform.position.z + female.transform.position.z) / 2);
-            GameObject heart = Instantiate(Resources.Load("PSHeart"), spawnPos, Quaternion.Euler(-90,0,0)) as GameObject;
+            Instantiate(Resources.Load("PSHeart"), spawnPos, Quaternion.Euler(-90,0,0));
         }
         if (!getFail())
         {
