@@ -509,16 +509,16 @@ public class GameManager : MonoBehaviour {
             stars = Result.rate(lastTime, A, B, C);
             if (manager != null && manager.available)
             {
-                XmlNode stars = manager.GetNodeByIndex("stars", nextLevel);
-                if (int.Parse(stars.InnerText) < this.stars)
+                XmlNode starsNode = manager.GetNodeByIndex("stars", nextLevel);
+                if (int.Parse(starsNode.InnerText) < this.stars)
                 {
-                    stars.InnerText = "" + this.stars.ToString();
+                    starsNode.InnerText = "" + this.stars.ToString();
                     manager.Save();
                 }
-                stars = manager.GetNodeByIndex("stars", nextLevel + 1);
-                if (stars != null && stars.InnerText == "-1")
+                starsNode = manager.GetNodeByIndex("stars", nextLevel + 1);
+                if (starsNode != null && starsNode.InnerText == "-1")
                 {
-                    stars.InnerText = "" + 0;
+                    starsNode.InnerText = "" + 0;
                     manager.Save();
                 }
             }
