@@ -91,11 +91,11 @@ public class GameManager : MonoBehaviour {
 		fpsNow = fpsStart = Time.time;
         nextLevel = Application.loadedLevel - 2;
         male = GameObject.Find("male 1");
-        if(gameType == 2)  female = GameObject.Find("female 1");
-        if (gameType > 0)
+        if(gameType == (int)TYPE.Multi)  female = GameObject.Find("female 1");
+        if (gameType > (int)TYPE.Manu)
         {
             maleCube = GameObject.Find("maleCube");
-            if (gameType > 1)
+            if (gameType > (int)TYPE.Single)
             {
                 femaleCube = GameObject.Find("femaleCube");
             }
@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour {
     #region check character till before level changed
 	public void checkLevel()
     {
-		if(gameType == 1)
+		if(gameType == (int)TYPE.Single)
         {
 			if(male.GetComponent<Character>().died)
             {
@@ -360,7 +360,7 @@ public class GameManager : MonoBehaviour {
                 result();
 			}
 		}
-        else if (gameType == 2)
+        else if (gameType == (int)TYPE.Multi)
         {
 			if(male.GetComponent<Character>().died)
             {
