@@ -50,10 +50,10 @@ public class Main : MonoBehaviour {
 					if(element.GetAttribute("name") == "Forest")
 						foreach(XmlElement level in element)
 						{
-							int a = int.Parse(level.InnerText);
-							if(a>0)
+							int stars = int.Parse(level.InnerText);
+							if(stars>0)
 								//add the total number form forest
-								totalStars[0]+=a;
+								totalStars[0]+=stars;
 							//Max do not need to check
 							maxStars[0]+=3;
 						}
@@ -61,9 +61,9 @@ public class Main : MonoBehaviour {
 							foreach(XmlElement level in element)
 						{
 							
-							int a = int.Parse(level.InnerText);
-							if(a>0)
-								totalStars[1]+=a;
+							int stars = int.Parse(level.InnerText);
+							if(stars>0)
+								totalStars[1]+=stars;
 							maxStars[1]+=3;
 						}
 					if(element.GetAttribute("name") == "lang")

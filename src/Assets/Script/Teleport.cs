@@ -57,16 +57,16 @@ public class Teleport : Operate {
 
 	public void OnTriggerEnter(Collider target){
 		if(target.gameObject.tag == "Player"){
-			Character nextTemp = target.GetComponent<Character>().nextPlayer.GetComponent<Character>();
+			Character nextPlayer = target.GetComponent<Character>().nextPlayer.GetComponent<Character>();
 			if(m_active){
-				if(nextTemp.nextCube != targetplace.GetComponent<Cube>().getID()
-				   && nextTemp.currentCube != targetplace.GetComponent<Cube>().getID()){
+				if(nextPlayer.nextCube != targetplace.GetComponent<Cube>().getID()
+				   && nextPlayer.currentCube != targetplace.GetComponent<Cube>().getID()){
 					Action(target.gameObject);
 				}
 				else{
-					Character temp = target.GetComponent<Character>();
-					temp.isControlable = false;
-					Vector3 arrpos = temp.arr[temp.previousCube].transform.position;
+					Character player = target.GetComponent<Character>();
+					player.isControlable = false;
+					Vector3 arrpos = player.arr[player.previousCube].transform.position;
 					arrpos.y += 0.5f;
 					target.transform.position = arrpos;
 				}
@@ -76,16 +76,16 @@ public class Teleport : Operate {
 
 	public void OnTriggerStay(Collider target){
 		if(target.gameObject.tag == "Player"){
-			Character nextTemp = target.GetComponent<Character>().nextPlayer.GetComponent<Character>();
+			Character nextPlayer = target.GetComponent<Character>().nextPlayer.GetComponent<Character>();
 			if(m_active){
-				if(nextTemp.nextCube != targetplace.GetComponent<Cube>().getID()
-				   && nextTemp.currentCube != targetplace.GetComponent<Cube>().getID()){
+				if(nextPlayer.nextCube != targetplace.GetComponent<Cube>().getID()
+				   && nextPlayer.currentCube != targetplace.GetComponent<Cube>().getID()){
 					Action(target.gameObject);
 				}
 				else{
-					Character temp = target.GetComponent<Character>();
-					temp.isControlable = false;
-					Vector3 arrpos = temp.arr[temp.previousCube].transform.position;
+					Character player = target.GetComponent<Character>();
+					player.isControlable = false;
+					Vector3 arrpos = player.arr[player.previousCube].transform.position;
 					arrpos.y += 0.5f;
 					target.transform.position = arrpos;
 				}

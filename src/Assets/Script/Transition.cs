@@ -44,9 +44,9 @@ public class Transition : MonoBehaviour {
 			foreach (XmlElement list_item in manager.GetNodeList("sery")){
 				if (list_item.GetAttribute("name") == loadName){
 					foreach (XmlElement ChildNode in list_item){
-						int temp = int.Parse(ChildNode.InnerText);
-						stageStar[i] = temp;
-						if (temp < 0)
+						int stars = int.Parse(ChildNode.InnerText);
+						stageStar[i] = stars;
+						if (stars < 0)
 							stageEnabled[i] = false;
 						else
 							stageEnabled[i] = true;

@@ -4,11 +4,11 @@ public class checkTrap : MonoBehaviour {
 	void OnTriggerEnter(Collider target){
 
 		if(target.gameObject.tag == "Operate" && target.gameObject.GetComponent<Operate>()){
-			Operate temp = target.gameObject.GetComponent<Operate>();
+			Operate trap = target.gameObject.GetComponent<Operate>();
 			if(target.gameObject.GetComponent<Operate>().isActive() 
 			   && target.gameObject.GetComponent<Operate>().getOperateType() < 3){
-				Debug.Log(temp.isActive());
-				temp.Action(gameObject);
+				Debug.Log(trap.isActive());
+				trap.Action(gameObject);
 			}
 		}
 
@@ -23,9 +23,9 @@ public class checkTrap : MonoBehaviour {
 		if(target.gameObject.GetComponent<Operate>()){
 			if(target.gameObject.GetComponent<Operate>().isActive() 
 			   && target.gameObject.GetComponent<Operate>().getOperateType() == 1){
-				Operate temp = target.gameObject.GetComponent<Operate>();
-				Debug.Log(temp.isActive());
-				temp.Action(gameObject);
+				Operate trap = target.gameObject.GetComponent<Operate>();
+				Debug.Log(trap.isActive());
+				trap.Action(gameObject);
 			}
 		}
 	}

@@ -24,9 +24,9 @@ public class RollingStoneTrap : Operate {
 	}
 
 	public override void Action(){
-		Vector3 temp =transform.position;
-		temp.y = transform.position.y + 0.5f;
-		GameObject stone = Instantiate (Resources.Load ("Stone"),temp,Quaternion.identity)as GameObject;
+		Vector3 spawnPos =transform.position;
+		spawnPos.y = transform.position.y + 0.5f;
+		GameObject stone = Instantiate (Resources.Load ("Stone"),spawnPos,Quaternion.identity)as GameObject;
 		stone.GetComponent<RollingStone>().setSpeed(speed, dir, CID);
 	}
 
